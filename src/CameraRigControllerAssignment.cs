@@ -3,9 +3,9 @@ using UnityEngine;
 public class CameraRigControllerAssignment : MonoBehaviour {
 	private float m_SecondsSinceLastCharge;
 	public float m_ChargingSpeed = 2.0f;
-	private int m_numberOfControllersCharging;
+	public int m_numberOfControllersCharging;
 	private int m_MaxCharges = 20;
-	private int m_CurrentCharges = 20;
+	public int m_CurrentCharges = 20;
 	
 	// Use this for initialization
 	void Start () 
@@ -23,7 +23,7 @@ public class CameraRigControllerAssignment : MonoBehaviour {
 	
 	private int GetNumberOfControllersCharging()
 	{
-		return 0;
+		return m_numberOfControllersCharging;
 	}
 	
 	private void RechargeCharges()

@@ -67,6 +67,12 @@ public class SpearBarrel : MonoBehaviour
 		if( m_numberOfSpearsToSpawn < 0 ) {
 			m_numberOfSpearsToSpawn = 0;
 		}
+
+		// The barrel holds the spears inside plus those it spawns; the rest up to the maximum can respawn.
+		m_numberOfSpearsCanPotentiallyRespawn = m_maxNumberOfSpears - numberOfSpearsPresentlyInsideThis - m_numberOfSpearsToSpawn;
+		if( m_numberOfSpearsCanPotentiallyRespawn < 0 ) {
+			m_numberOfSpearsCanPotentiallyRespawn = 0;
+		}
 	}
 	
 	// Update is called once per frame
