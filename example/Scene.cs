@@ -28,7 +28,7 @@ rig.m_CurrentCharges = 15;
 
 // The prefab is an asset: no script runs on it, and it is not counted.
 GameObject[] Scene() { return Object.FindObjectsOfType<GameObject>().Where( obj => obj != prefab ).ToArray(); }
-Spear[] Spears() { return Scene().Select( obj => obj.GetComponent<Spear>() ).Where( spear => spear ).ToArray(); }
+Spear[] Spears() { return Object.FindObjectsOfType<Spear>().Where( spear => spear.gameObject != prefab ).ToArray(); }
 void Frame() { Time.deltaTime = 0.5f; foreach( GameObject obj in Scene() ) obj.SendMessage( "Update" ); }
 
 foreach( GameObject obj in Scene() ) obj.SendMessage( "Start" );
