@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CameraRigControllerAssignment : MonoBehaviour {
-	private float m_SecondsSinceLastCharge;
+	private float m_SecondsUntilNextCharge;
 	public float m_ChargingSpeed = 2.0f;
 	public int m_numberOfControllersCharging;
 	private int m_MaxCharges = 20;
@@ -12,7 +12,7 @@ public class CameraRigControllerAssignment : MonoBehaviour {
 	{
 		// The timer counts down from m_ChargingSpeed, and one charge is gained each time it
 		// reaches zero.
-		m_SecondsSinceLastCharge = m_ChargingSpeed;
+		m_SecondsUntilNextCharge = m_ChargingSpeed;
 	}
 	
 	// Update is called once per frame
@@ -31,7 +31,7 @@ public class CameraRigControllerAssignment : MonoBehaviour {
 		int numControllers = GetNumberOfControllersCharging ();
 		if (numControllers == 0) {
 			// With no controller charging, partial progress is dropped.
-			m_SecondsSinceLastCharge = m_ChargingSpeed;
+			m_SecondsUntilNextCharge = m_ChargingSpeed;
 
 		}
 		else 
@@ -41,11 +41,11 @@ public class CameraRigControllerAssignment : MonoBehaviour {
 				// Each charging controller drains the timer faster, e.g. two controllers at speed
 				// 2 give one charge per second.
 				float extraTimeThisFrame = Time.deltaTime * numControllers;
-				m_SecondsSinceLastCharge -= extraTimeThisFrame;
+				m_SecondsUntilNextCharge -= extraTimeThisFrame;
 				
-				if( m_SecondsSinceLastCharge <= 0.0f ) 
+				if( m_SecondsUntilNextCharge <= 0.0f ) 
 				{
-					m_SecondsSinceLastCharge = m_ChargingSpeed;
+					m_SecondsUntilNextCharge = m_ChargingSpeed;
 					
 					m_CurrentCharges++;
 				}
