@@ -54,7 +54,6 @@ public class SpearBarrel : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		Transform transform = gameObject.GetComponent<Transform>();
 		m_SpearBarrelPosition = transform.position;
 		m_SpearBarrelRotation = transform.rotation;
 		m_SpearBarrelCollider = gameObject.GetComponent<Collider>();
@@ -79,7 +78,6 @@ public class SpearBarrel : MonoBehaviour
 	void Update () 
 	{
 		// Update position and rotation of barrel
-		Transform transform = gameObject.GetComponent<Transform>();
 		// Refreshed every frame so the getters report where the barrel is now.
 		m_SpearBarrelPosition = transform.position;
 		m_SpearBarrelRotation = transform.rotation;
